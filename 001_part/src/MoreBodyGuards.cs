@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Forms;
+using GTA;
+using GTA.Native;
+using GTA.Math;
+using System.Collections.Generic;
+
+public partial class MoreBodyGuards : Script
+{
+    
+    public MoreBodyGuards()
+    {
+        // Default cap, replaced below by the ini value when one is set.
+        max_companions = 4;
+        bodyguard = new List<Ped>();
+        IniSettings = ScriptSettings.Load("scripts\\MoreBodyGuards.ini");
+        Tick += OnTick;
+        KeyUp += OnKeyUp;
+        KeyDown += OnKeyDown;
+        // The tick handler runs about every 10 ms, so dead companions are dropped almost at once.
+        Interval = 10;
+        max_companions = IniSettings.GetValue<Int32>("Settings", "MaxBodyGuards", 4);
+        spawn_kuruma = IniSettings.GetValue<Keys>("Settings", "SpawnKuruma", Keys.F1);
+    }
+
+    void OnKeyDown(object sender, KeyEventArgs e)
+    {
+        if (e.KeyCode == Keys.K)
+        {
+            // Once the cap is reached, K does nothing until a companion is removed or dies.
+            if (bodyguard.Count < max_companions)
+            {
+                Ped Player = Game.Player.Character;
+                // Spawns 5 units ahead of the player. For example, a player at (0,0,0) facing +Y
+                // gets (0,5,0).
+                Vector3 position = Player.Position + (Player.ForwardVector * 5);
+                List<string> ped_list = new List<string>();
+                ped_list.Add("s_m_y_barman_01");
+                ped_list.Add("s_m_y_airworker");
+                ped_list.Add("s_m_y_ammucity_01");
+
+                Random rnd = new Random();
+                // The upper bound of Next is exclusive, so the index is 0 to Count-1 and each
+                // model can be picked.
+                Ped perico = World.CreatePed(ped_list[rnd.Next(0, ped_list.Count)], position);
+                bodyguard.Add(perico);
+
+                // Joining the player's own group makes the companion follow the player.
+                int relationshipToPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Player.Handle);
+                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, perico.Handle, relationshipToPlayer);
+                // Clears spawn tasks so that group behaviour takes over.
+                perico.Task.ClearAllImmediately();
+                Function.Call((Hash)0x971D38760FBC02EF, perico, true);
+                Function.Call((Hash)0x3EDCB0505123623B, perico, true);
+                Function.Call((Hash)0xF5F6378C4F3419D3, perico, 1000);
+                Function.Call((Hash)0xF0A4F1BBF4FA7497, perico, false);
+                Function.Call((Hash)0xEBD76F2359F190AC, perico, false);
+                Function.Call((Hash)0xC514825C507E3736, perico, true);
+                Function.Call(Hash.SET_PED_CAN_RAGDOLL, perico, false);
+                Function.Call((Hash)0xDF993EE5E90ABA25, perico, false);
+                Function.Call((Hash)0xBC0ED94165A48BC2, perico, true);
+                Function.Call((Hash)0x4455517B28441E60, perico, true);
+                Function.Call((Hash)0xED7F7EFE9FABF340, perico, true);
+                Function.Call((Hash)0xCEA04D83135264CC, perico, 300);
+                Function.Call((Hash)0x6B7A646C242A7059, perico, true);
+                Function.Call((Hash)0x7AEFB85C1D49DEB6, perico, 100);
+                perico.Weapons.Give(WeaponHash.Pistol, 3444, false, true);
+                perico.Weapons.Give(WeaponHash.AssaultSMG, 3444, false, true);
+                // Unarmed is the only weapon given with equip set to true.
+                perico.Weapons.Give(WeaponHash.Unarmed, 0, true, true);
+                perico.Weapons.Give(WeaponHash.MicroSMG, 3444, false, true);
+            }
+        }
+
+        // Removes the newest companion first. The Count check keeps the index from becoming -1.
+        if (e.KeyCode == Keys.L && bodyguard.Count > 0)
+        {
+            bodyguard[bodyguard.Count - 1].Kill();
+            bodyguard.RemoveAt(bodyguard.Count - 1);
+        }
+            
+        // The key comes from the ini and defaults to F1.
+        if (e.KeyCode == spawn_kuruma)
+        {
+            Ped Player = Game.Player.Character;
+            Vector3 position = Player.Position + (Player.ForwardVector * 5);
+            Vehicle sovetnaya = World.CreateVehicle(VehicleHash.Kuruma2, position);
+        }
+
+    }
+
+    void OnTick(object sender, EventArgs e)
+    {
+        Player player = Game.Player;
+        // When the player dies, every companion is killed and dropped from the list.
+        if (player.IsDead && bodyguard.Count > 0)
+        {
+            for (int i = 0; i < bodyguard.Count;i++) {
+                bodyguard[i].Kill();
+                bodyguard.RemoveAt(i);
+            }
+        }
+        // Dead companions are removed so they stop counting toward the cap.
+        for (int i = 0; i < bodyguard.Count; i++)
+        {
+            if (bodyguard[i].IsDead)
+                bodyguard.RemoveAt(i);
+
+        }
+    }
+    
+    void OnKeyUp(object sender, KeyEventArgs e)
+    {
+    }
+}
