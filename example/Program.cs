@@ -24,13 +24,14 @@ static class Program
         while ((line = Console.ReadLine()) != null)
         {
             string command = line.Trim();
-            int handle = 0;
+            int handle;
+            Ped shot = null;
             Game.PressedKeys.Clear();
             if (command == "die")
                 Game.Player.Character.Kill();
             else if (command.StartsWith("kill ") && int.TryParse(command.Substring(5), out handle)
-                && World.Peds.Any(ped => ped.Handle == handle))
-                World.Peds.First(ped => ped.Handle == handle).Kill();
+                && (shot = World.Peds.Find(ped => ped.Handle == handle)) != null)
+                shot.Kill();
             else if (Enum.IsDefined(typeof(Keys), command))
             {
                 Keys key = (Keys)Enum.Parse(typeof(Keys), command);

@@ -64,8 +64,6 @@ namespace NativeUI
 
         internal void ProcessControl()
         {
-            if (items.Count == 0)
-                return;
             if (Game.PressedKeys.Contains(Keys.Up))
                 current = (current + items.Count - 1) % items.Count;
             if (Game.PressedKeys.Contains(Keys.Down))
