@@ -56,7 +56,7 @@ static class Program
         foreach (Ped ped in World.Peds)
         {
             Console.WriteLine("ped " + ped.Handle + " " + ped.Model + " at " + ped.Position + ", group " + ped.Group
-                + (ped.IsDead ? ", dead" : ", alive"));
+                + (ped.IsDead ? ", dead" : ", alive") + (ped.IsPersistent ? "" : ", released"));
             if (ped.Weapons.Ammo.Count > 0)
                 Console.WriteLine("  weapons: " + string.Join(", ", ped.Weapons.Ammo.Select(weapon => weapon.Key + " " + weapon.Value))
                     + "; equipped " + ped.Weapons.Current);

@@ -119,11 +119,10 @@ public class ScriptsTests
     }
 
     [Fact]
-    public void WhenThePlayerDiesTheBodyguardsDieOverSuccessiveTicks()
+    public void WhenThePlayerDiesEveryBodyguardIsKilled()
     {
         Press(Keys.K, Keys.K, Keys.K);
         Game.Player.Character.Kill();
-        Tick();
         Tick();
         Assert.All(Bodyguards, ped => Assert.True(ped.IsDead));
     }

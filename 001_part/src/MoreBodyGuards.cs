@@ -76,6 +76,7 @@ public partial class MoreBodyGuards : Script
         if (e.KeyCode == Keys.L && bodyguard.Count > 0)
         {
             bodyguard[bodyguard.Count - 1].Kill();
+            bodyguard[bodyguard.Count - 1].MarkAsNoLongerNeeded();
             bodyguard.RemoveAt(bodyguard.Count - 1);
         }
             
@@ -95,16 +96,20 @@ public partial class MoreBodyGuards : Script
         // When the player dies, every companion is killed and dropped from the list.
         if (player.IsDead && bodyguard.Count > 0)
         {
-            for (int i = 0; i < bodyguard.Count;i++) {
+            for (int i = bodyguard.Count - 1; i >= 0; i--) {
                 bodyguard[i].Kill();
+                bodyguard[i].MarkAsNoLongerNeeded();
                 bodyguard.RemoveAt(i);
             }
         }
-        // Dead companions are removed so they stop counting toward the cap.
-        for (int i = 0; i < bodyguard.Count; i++)
+        // Dead companions are released to the game and removed so they stop counting toward the cap.
+        for (int i = bodyguard.Count - 1; i >= 0; i--)
         {
             if (bodyguard[i].IsDead)
+            {
+                bodyguard[i].MarkAsNoLongerNeeded();
                 bodyguard.RemoveAt(i);
+            }
 
         }
     }

@@ -322,14 +322,15 @@ internal partial class MenuController : Script
 	
 	
 	/// <summary>
-	/// The first call builds both menus and shows the main one. Later calls only flip visibility,
-	/// so handlers are subscribed once.
+	/// The first call builds both menus and shows the main one. Later calls hide whichever menu is
+	/// open, or show the main one when none is, so handlers are subscribed once.
 	/// </summary>
 	private UIMenu StartUpMenu()
 	{
 		if (mainMenu != null)
 		{
-			mainMenu.Visible = !mainMenu.Visible;
+			mainMenu.Visible = !mainMenu.Visible && !Sub2.Visible;
+			Sub2.Visible = false;
 			return mainMenu;
 		}
 		

@@ -131,6 +131,8 @@ namespace GTA
         public Vector3 Position { get; }
         public Vector3 ForwardVector { get; } = new Vector3(0, 1, 0);
         public bool IsDead { get; private set; }
+        /// <summary>A ped the script created stays in the world until the script releases it.</summary>
+        public bool IsPersistent { get; private set; } = true;
         /// <summary>The group the ped belongs to; 0 is none.</summary>
         public int Group { get; internal set; }
         /// <summary>Each native applied to the ped, by name with its other arguments.</summary>
@@ -139,6 +141,7 @@ namespace GTA
         public WeaponCollection Weapons { get; } = new WeaponCollection();
 
         public void Kill() { IsDead = true; }
+        public void MarkAsNoLongerNeeded() { IsPersistent = false; }
     }
 
     public sealed class Tasks
