@@ -42,33 +42,33 @@ public partial class MoreBodyGuards : Script
                 Random rnd = new Random();
                 // The upper bound of Next is exclusive, so the index is 0 to Count-1 and each
                 // model can be picked.
-                Ped perico = World.CreatePed(ped_list[rnd.Next(0, ped_list.Count)], position);
-                bodyguard.Add(perico);
+                Ped companion = World.CreatePed(ped_list[rnd.Next(0, ped_list.Count)], position);
+                bodyguard.Add(companion);
 
                 // Joining the player's own group makes the companion follow the player.
-                int relationshipToPlayer = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Player.Handle);
-                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, perico.Handle, relationshipToPlayer);
+                int playerGroup = Function.Call<int>(Hash.GET_PED_GROUP_INDEX, Player.Handle);
+                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, companion.Handle, playerGroup);
                 // Clears spawn tasks so that group behaviour takes over.
-                perico.Task.ClearAllImmediately();
-                Function.Call((Hash)0x971D38760FBC02EF, perico, true);
-                Function.Call((Hash)0x3EDCB0505123623B, perico, true);
-                Function.Call((Hash)0xF5F6378C4F3419D3, perico, 1000);
-                Function.Call((Hash)0xF0A4F1BBF4FA7497, perico, false);
-                Function.Call((Hash)0xEBD76F2359F190AC, perico, false);
-                Function.Call((Hash)0xC514825C507E3736, perico, true);
-                Function.Call(Hash.SET_PED_CAN_RAGDOLL, perico, false);
-                Function.Call((Hash)0xDF993EE5E90ABA25, perico, false);
-                Function.Call((Hash)0xBC0ED94165A48BC2, perico, true);
-                Function.Call((Hash)0x4455517B28441E60, perico, true);
-                Function.Call((Hash)0xED7F7EFE9FABF340, perico, true);
-                Function.Call((Hash)0xCEA04D83135264CC, perico, 300);
-                Function.Call((Hash)0x6B7A646C242A7059, perico, true);
-                Function.Call((Hash)0x7AEFB85C1D49DEB6, perico, 100);
-                perico.Weapons.Give(WeaponHash.Pistol, 3444, false, true);
-                perico.Weapons.Give(WeaponHash.AssaultSMG, 3444, false, true);
+                companion.Task.ClearAllImmediately();
+                Function.Call((Hash)0x971D38760FBC02EF, companion, true);
+                Function.Call((Hash)0x3EDCB0505123623B, companion, true);
+                Function.Call((Hash)0xF5F6378C4F3419D3, companion, 1000);
+                Function.Call((Hash)0xF0A4F1BBF4FA7497, companion, false);
+                Function.Call((Hash)0xEBD76F2359F190AC, companion, false);
+                Function.Call((Hash)0xC514825C507E3736, companion, true);
+                Function.Call(Hash.SET_PED_CAN_RAGDOLL, companion, false);
+                Function.Call((Hash)0xDF993EE5E90ABA25, companion, false);
+                Function.Call((Hash)0xBC0ED94165A48BC2, companion, true);
+                Function.Call((Hash)0x4455517B28441E60, companion, true);
+                Function.Call((Hash)0xED7F7EFE9FABF340, companion, true);
+                Function.Call((Hash)0xCEA04D83135264CC, companion, 300);
+                Function.Call((Hash)0x6B7A646C242A7059, companion, true);
+                Function.Call((Hash)0x7AEFB85C1D49DEB6, companion, 100);
+                companion.Weapons.Give(WeaponHash.Pistol, 3444, false, true);
+                companion.Weapons.Give(WeaponHash.AssaultSMG, 3444, false, true);
                 // Unarmed is the only weapon given with equip set to true.
-                perico.Weapons.Give(WeaponHash.Unarmed, 0, true, true);
-                perico.Weapons.Give(WeaponHash.MicroSMG, 3444, false, true);
+                companion.Weapons.Give(WeaponHash.Unarmed, 0, true, true);
+                companion.Weapons.Give(WeaponHash.MicroSMG, 3444, false, true);
             }
         }
 
@@ -85,7 +85,7 @@ public partial class MoreBodyGuards : Script
         {
             Ped Player = Game.Player.Character;
             Vector3 position = Player.Position + (Player.ForwardVector * 5);
-            Vehicle sovetnaya = World.CreateVehicle(VehicleHash.Kuruma2, position);
+            World.CreateVehicle(VehicleHash.Kuruma2, position);
         }
 
     }
