@@ -17,8 +17,8 @@ internal partial class MenuController : Script
 		// Holds every companion spawned this session, while the companion field only keeps the
 		// most recent one.
 		bodyguard = new List<Ped>();
-		this.KeyUp += new KeyEventHandler(OnKeyUp);
-		this.Tick += new EventHandler(OnTick);
+		KeyUp += OnKeyUp;
+		Tick += OnTick;
 
 		// Must exist before the first tick, because OnTick calls into it unconditionally.
 		_menuPool = new MenuPool();
@@ -341,8 +341,8 @@ internal partial class MenuController : Script
 		UIMenuItem SpawnBodyGuard = new UIMenuItem("Spawn Bodyguard", "Spawns a bodyguard. WARNING If you spawn too many like 5-6 they might attack eachother! Recommended amount to spawn is 4");
 		mainMenu.AddItem(SpawnBodyGuard);
 		
-		UIMenuItem COmpanycars = new UIMenuItem("Cars");
-		mainMenu.AddItem(COmpanycars);
+		UIMenuItem CompanyCars = new UIMenuItem("Cars");
+		mainMenu.AddItem(CompanyCars);
 		
 		// Sub2 selections arrive through this same handler, subscribed in SubMenu2.
 		mainMenu.OnItemSelect += OnItemSelect;
@@ -357,7 +357,7 @@ internal partial class MenuController : Script
 		mainMenu.RefreshIndex();
 		// SubMenu2 assigns the Sub2 field that OnItemSelect compares sender against. Until this
 		// runs Sub2 is null and no car case can match.
-		mainMenu.BindMenuToItem(SubMenu2(), COmpanycars);
+		mainMenu.BindMenuToItem(SubMenu2(), CompanyCars);
 		
         // A new menu starts hidden, so this toggle shows it on the first press.
         mainMenu.Visible = !mainMenu.Visible;
